@@ -1,0 +1,87 @@
+using System;
+using Boo.Lang.Runtime;
+using Boo.Lang;
+using UnityEngine;
+
+[Serializable]
+public class Move : MonoBehaviour
+{
+	public bool isEnermy;
+
+	public double speed;
+
+	public bool isSleep;
+
+	public int sleepRate;
+
+	public float sleepStartTime;
+
+	public float sleepDurition;
+
+	private Transform _transform;
+
+	private GameObject _player;
+
+	private bool _isInit;
+
+	public Move()
+	{
+		isEnermy = true;
+		speed = 100.0;
+		sleepRate = 30;
+		sleepDurition = 2f;
+	}
+
+	public virtual void Awake()
+	{
+		_transform = transform;
+	}
+
+	public virtual void Start()
+	{
+		_player = GameObject.Find("Player");
+		if (isEnermy)
+		{
+			int num = UnityEngine.Random.Range(0, 100);
+			if (num < sleepRate)
+			{
+				isSleep = true;
+				sleepStartTime = Time.time;
+			}
+		}
+	}
+
+	public virtual void Update()
+	{
+		if (Player.gameState != Constant.State_Pause)
+		{
+			if (isSleep && isEnermy && !(Time.time <= sleepStartTime + sleepDurition) && !_isInit)
+			{
+				_isInit = true;
+				isSleep = false;
+			}
+			if (!(_transform.tag == "Police"))
+			{
+				if (!(_transform.position.z > _player.transform.position.z - 12f))
+				{
+					if (isEnermy)
+					{
+						EnemyManager.ResetEnemy(gameObject);
+					}
+					else if (_transform.tag == "Coin" && ((CoinTrigger)_transform.GetComponent(typeof(CoinTrigger))).id == 5)
+					{
+						CoinInit.resetPosition();
+						return;
+					}
+				}
+				if (!isSleep && !(_transform.tag == "Coin"))
+				{
+					double num = (double)_transform.position.z + speed * 0.02f * ((Player.getRatio() < 0.5f) ? 0.5f : Player.getRatio());
+					Vector3 position = _transform.position;
+					position.z = (float)num;
+					_transform.position = position;
+				}
+			}
+		}
+	}
+}

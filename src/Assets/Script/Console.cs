@@ -1,0 +1,36 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Console : MonoBehaviour
+{
+	[NonSerialized]
+	private static float accum;
+	[NonSerialized]
+	private static double frames;
+	[NonSerialized]
+	private static float timeleft;
+
+	public static void print(string log)
+	{
+		if(GameObject.Find("Debug"))GameObject.Find("Debug").guiText.text = log;
+	}
+	
+	public static double printFrame()
+	{
+		double callback = 0;
+		timeleft -= Time.deltaTime;
+		accum += Time.timeScale / Time.deltaTime;
+		frames += 1;
+		if(timeleft <= 0f)
+		{
+			callback = accum / frames;
+			if(GameObject.Find("Debug"))GameObject.Find("Debug").guiText.text = (string.Empty + callback.ToString("f2"));
+			timeleft = 0.5f;
+			accum = 0;
+			frames = 0;
+		}
+		
+		return callback;
+	}
+}
