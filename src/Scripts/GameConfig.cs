@@ -179,7 +179,7 @@ public class GameConfig : MonoBehaviour{
 		PlayerPrefs.SetString("CarModel"+Carshower.selecetIndex,(string)localData[Carshower.selecetIndex-1]);
 			
 
-		SelectCar.instance().changeSelect();
+		SelectCar.instance().StartCoroutine(SelectCar.instance().changeSelect());
 
 
 

@@ -7,6 +7,8 @@ public class KickTrigger : MonoBehaviour
 	{
 		if (other.gameObject.tag == "Enemy")
 		{
+			other.gameObject.GetComponent<Move>().isSleep = true;
+			other.gameObject.transform.rotation = Quaternion.Euler(341.728f, 52.89777f, 90.31053f);
 		}
 	}
 }

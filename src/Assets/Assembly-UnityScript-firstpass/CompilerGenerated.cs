@@ -1,0 +1,15 @@
+using System;
+using pumpkin.events;
+
+namespace CompilerGenerated
+{
+	public delegate void MouseEventHandler(MouseEvent e);
+
+	public static class MouseEventAdapter
+	{
+		public static Action<CEvent> Adapt(MouseEventHandler handler)
+		{
+			return e => handler((MouseEvent)e);
+		}
+	}
+}
