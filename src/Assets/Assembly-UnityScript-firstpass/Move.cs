@@ -48,6 +48,10 @@ public class Move : MonoBehaviour
 				isSleep = true;
 				sleepStartTime = Time.time;
 			}
+			else
+			{
+				_isInit = true;
+			}
 		}
 	}
 
