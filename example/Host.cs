@@ -117,16 +117,16 @@ public static class Host
 					yield return child;
 	}
 
-	private static IEnumerable<(DisplayObject shown, int depth)> Screen() =>
+	private static IEnumerable<(DisplayObject shown, int depth)> Shown() =>
 		UnityEngine.Object.FindObjectsOfType(typeof(MovieClipOverlayCameraBehaviour)).Cast<MovieClipOverlayCameraBehaviour>()
 			.SelectMany(o => Enumerable.Range(0, o.stage.numChildren).SelectMany(i => Tree(o.stage.getChildAt(i), 0)));
 
-	public static IEnumerable<DisplayObject> OnScreen() => Screen().Select(s => s.shown);
+	public static IEnumerable<DisplayObject> OnScreen() => Shown().Select(s => s.shown);
 
 	public static void Show()
 	{
 		Say("level " + Application.loadedLevel);
-		foreach (var (shown, depth) in Screen())
+		foreach (var (shown, depth) in Shown())
 			Say(new string(' ', depth * 2) + (shown is TextField t ? shown.name + ": " + t.text : shown.name + " frame " + ((MovieClip)shown).currentFrame));
 		foreach (GUITexture g in UnityEngine.Object.FindObjectsOfType(typeof(GUITexture)))
 			Say("GUITexture " + g.name + " texture " + (g.texture ? g.texture.name : "-") + " alpha " + g.color.a);

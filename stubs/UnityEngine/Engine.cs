@@ -18,7 +18,7 @@ namespace UnityEngine
 		private static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		private static bool loading;
 		internal static int pendingLevel = -1;
-		public static int frameCount;
+		private static int frameCount;
 
 		public static void Register(int level, Action build) => builders[level] = build;
 
@@ -46,10 +46,10 @@ namespace UnityEngine
 			foreach (var r in routines.ToArray())
 			{
 				bool due = r.wait is WaitForSeconds w ? Time.time >= r.time + w.seconds : frameCount > r.frame;
-				routines.Remove(r);
 				if (!due)
-					routines.Add(r);
-				else if (r.owner)
+					continue;
+				routines.Remove(r);
+				if (r.owner)
 					Step(r.owner, r.routine);
 			}
 			Triggers();

@@ -76,8 +76,6 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public GameObject gameObject => this;
-
 		public T AddComponent<T>() where T : Component, new()
 		{
 			T c = new T();

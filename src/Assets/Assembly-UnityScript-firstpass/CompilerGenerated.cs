@@ -1,3 +1,4 @@
+// The adapters that UnityScript's compiler makes for handlers of this game's own UI events.
 using System;
 using pumpkin.events;
 

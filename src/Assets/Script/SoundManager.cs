@@ -30,6 +30,10 @@ public class SoundManager
 
 	public static void setSource(AudioSource button, AudioSource start, AudioSource select, AudioSource stop, AudioSource coin, AudioSource destry, AudioSource defaultRun, AudioSource speedRun, AudioSource didi, AudioSource collider, AudioSource sound321)
 	{
+		//回到菜单时换上新的音源，旧的不再保留
+		if(sources[BUTTON] != null && sources[BUTTON].gameObject != button.gameObject)
+			UnityEngine.Object.Destroy(sources[BUTTON].gameObject);
+		
 		sources = new AudioSource[]{null, button, start, select, stop, coin, destry, defaultRun, speedRun, didi, collider, sound321};
 		
 		foreach(AudioSource source in sources)
