@@ -25,7 +25,6 @@ public abstract class GameTest
 		foreach (KeyCode key in Enum.GetValues<KeyCode>())
 			Input.SetKey(key, false);
 		Carshower.selecetIndex = 1;
-		ItemManager.ItemId = 0;
 		SoundManager.setSoundPlay(true);
 		Host.Start();
 		Player.powerupTime = Time.time;

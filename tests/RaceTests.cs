@@ -140,6 +140,19 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
+	public void A_power_up_left_on_the_road_does_not_stop_them_in_the_next_race()
+	{
+		Race();
+		Player.powerupTime = Time.time - 21f;
+		Do("wait 0.1", "tap Escape", "tap Escape");
+		Shop();
+		Do("press StartButton", "wait 3.2");
+		Player.powerupTime = Time.time - 21f;
+		Do("wait 0.1");
+		Assert.True(ItemManager.itemObject);
+	}
+
+	[Fact]
 	public void The_magnet_draws_coins_ahead_and_invisibility_stops_the_police()
 	{
 		Race();

@@ -25,6 +25,10 @@ public class ItemManager : MonoBehaviour
 		{
 			itemObject.transform.position = new Vector3(0f, 1f, 200f);
 		}
+		else
+		{
+			ItemId = 0;
+		}
 	}
 
 	public void Update()
