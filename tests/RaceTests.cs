@@ -5,6 +5,7 @@ using Xunit;
 public class RaceTests : GameTest
 {
 	private static GameObject Find(string name) => GameObject.Find(name);
+	private static ItemManager Items => (ItemManager)Object.FindObjectOfType(typeof(ItemManager));
 
 	[Fact]
 	public void The_race_counts_down_then_the_hud_shows_it()
@@ -156,14 +157,13 @@ public class RaceTests : GameTest
 	public void The_magnet_draws_coins_ahead_and_invisibility_stops_the_police()
 	{
 		Race();
-		ItemManager items = (ItemManager)Object.FindObjectOfType(typeof(ItemManager));
-		Object.Instantiate(items.Xitie, Hero.position, Quaternion.identity);
+		Object.Instantiate(Items.Xitie, Hero.position, Quaternion.identity);
 		Transform coin = At("Coin0");
 		coin.position = Hero.position + new Vector3(4.5f, 0.65f, 30f);
 		Do("wait 0.3");
 		Assert.True(Player.powerup_megnet);
 		Assert.True(coin.position.x < 3f);
-		Object.Instantiate(items.Yinshen, Hero.position, Quaternion.identity);
+		Object.Instantiate(Items.Yinshen, Hero.position, Quaternion.identity);
 		Do("wait 0.1");
 		Assert.True(Player.powerup_invisible);
 	}
@@ -172,10 +172,9 @@ public class RaceTests : GameTest
 	public void Jiasu_makes_the_hero_invincible_and_throw_his_weapon_at_the_bike_ahead_until_15_s()
 	{
 		Race();
-		ItemManager items = (ItemManager)Object.FindObjectOfType(typeof(ItemManager));
 		foreach (GameObject moto in GameObject.FindGameObjectsWithTag("Moto"))
 			moto.transform.position = Hero.position + new Vector3(0f, 0.5f, 400f);
-		Object.Instantiate(items.Jiasu, Hero.position, Quaternion.identity);
+		Object.Instantiate(Items.Jiasu, Hero.position, Quaternion.identity);
 		Do("wait 0.1");
 		Assert.True(Player.powerup_invincible);
 		Assert.Equal("idle", Find("hitAni_3(Clone)").animation.playing);

@@ -50,7 +50,7 @@ namespace UnityEngine
 					continue;
 				routines.Remove(r);
 				if (r.owner)
-					Step(r.owner, r.routine);
+					StartCoroutine(r.owner, r.routine);
 			}
 			Triggers();
 			Time.time += Time.deltaTime;
@@ -95,8 +95,6 @@ namespace UnityEngine
 
 		internal static GameObject Clone(GameObject original, Transform parent)
 		{
-			bool wasLoading = loading;
-			loading = true;
 			GameObject copy = new GameObject(parent == null ? original.name + "(Clone)" : original.name) { tag = original.tag };
 			copy.transform.position = original.transform.position;
 			copy.transform.rotation = original.transform.rotation;
@@ -106,7 +104,6 @@ namespace UnityEngine
 			foreach (Transform child in original.transform.children)
 				Clone(child.gameObject, copy.transform);
 			copy.transform.parent = parent;
-			loading = wasLoading;
 			if (parent == null)
 			{
 				MonoBehaviour[] scripts = Tree(copy.transform).SelectMany(t => t.gameObject.components.OfType<MonoBehaviour>()).ToArray();
@@ -139,9 +136,8 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine) => Step(owner, routine);
-
-		private static void Step(MonoBehaviour owner, IEnumerator routine)
+		// A coroutine runs to its first yield at once, then on when its wait is over.
+		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine.MoveNext())
 				routines.Add((owner, routine, routine.Current, frameCount, Time.time));
