@@ -135,7 +135,7 @@ public static class Scenes
 
 	private static GameObject Item<T>(string name) where T : MonoBehaviour, new()
 	{
-		GameObject item = Engine.Prefab(Body(name, "Untagged", 2f, 2f, 2f, true));
+		GameObject item = Engine.Prefab(Body(name, "Untagged", 2f, 2f, 4f, true));
 		item.AddComponent<T>();
 		item.AddComponent<ItemInit>();
 		return item;

@@ -126,18 +126,23 @@ public class RaceTests : GameTest
 	public void A_power_up_comes_after_20_s_and_shows_its_icon()
 	{
 		Race();
+		Player.invincible = true;
+		Player.colliderTime = Time.time;
+		Player.ratio = 3f;
+		Do("hold UpArrow");
 		Player.powerupTime = Time.time - 21f;
 		Do("wait 0.1");
 		int id = ItemManager.ItemId;
 		Assert.NotEqual(0, id);
 		Assert.True(ItemManager.itemObject.transform.position.z > Hero.position.z + 150f);
-		ItemManager.itemObject.transform.position = Hero.position;
-		Do("wait 0.1");
+		Assert.Equal(Hero.position.x, ItemManager.itemObject.transform.position.x);
+		Do("wait 1.5");
+		Assert.Equal(3f, Player.ratio);
 		Assert.Equal(0, ItemManager.ItemId);
 		bool[] on = { Player.powerup_invincible, Player.powerup_megnet, Player.powerup_invisible };
 		Assert.True(on[id - 1]);
 		Assert.Equal(new[] { 2, 3, 1 }[id - 1], Clip("itemIcons").currentFrame);
-		Assert.Equal(Player.distance + 100, Player.getCurScore());
+		Assert.Equal(Player.distance + Player.coins * 10 + 100, Player.getCurScore());
 	}
 
 	[Fact]
