@@ -137,9 +137,15 @@ public static class Host
 			CarModel car = (CarModel)AssetsManager.carData[Carshower.selecetIndex];
 			Say($"car {Carshower.selecetIndex} {car.carName} {(car.unLock ? "unlocked" : "locked")} price {car.price}, coins {PlayerPrefs.GetInt("coins")}");
 		}
-		if (Application.loadedLevel == 2)
-			Say($"race {states[Player.gameState]} life {Player.life} ratio {Player.ratio:0.00} distance {Player.distance} time {Math.Round(Player.time)}"
-				+ $" coins {Player.coins} score {Player.getCurScore()} powerups{(Player.powerup_invincible ? " invincible" : "")}"
-				+ $"{(Player.powerup_invisible ? " invisible" : "")}{(Player.powerup_megnet ? " magnet" : "")}");
+		if (Application.loadedLevel != 2)
+			return;
+		Say($"race {states[Player.gameState]} life {Player.life} ratio {Player.ratio:0.00} distance {Player.distance} time {Math.Round(Player.time)}"
+			+ $" coins {Player.coins} score {Player.getCurScore()} powerups{(Player.powerup_invincible ? " invincible" : "")}"
+			+ $"{(Player.powerup_invisible ? " invisible" : "")}{(Player.powerup_megnet ? " magnet" : "")}");
+		Say($"road bike {Place(GameObject.Find("Player"))} police z {GameObject.Find("Police").transform.position.z:0.0}"
+			+ string.Concat(EnemyManager.enemyArr.Cast<GameObject>().Select(e => $", {e.name} {Place(e)}{(e.GetComponent<Move>().isSleep ? " knocked over" : "")}"))
+			+ (ItemManager.itemObject ? $", powerup {ItemManager.itemObject.name} {Place(ItemManager.itemObject)}" : ""));
 	}
+
+	private static string Place(GameObject o) => $"x {o.transform.position.x:0.0} z {o.transform.position.z:0.0}";
 }
