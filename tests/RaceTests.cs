@@ -185,8 +185,10 @@ public class RaceTests : GameTest
 		Assert.Equal("idle", Find("hitAni_3(Clone)").animation.playing);
 		Transform bike = At("Moto3");
 		bike.position = Hero.position + new Vector3(0f, 0.5f, 50f);
+		At("Moto4").position = Hero.position + new Vector3(0f, 0.5f, 60f);
 		Do("wait 0.7");
 		Assert.True(bike.GetComponent<Move>().isSleep);
+		Assert.False(At("Moto4").GetComponent<Move>().isSleep);
 		Assert.Equal(Quaternion.Euler(341.728f, 52.89777f, 90.31053f).x, bike.rotation.x, 3);
 		Assert.Null(Find("hitAni_3(Clone)"));
 		Do("wait 12");

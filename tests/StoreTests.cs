@@ -53,6 +53,7 @@ public class StoreTests : GameTest
 			Assert.True(AssetsManager.carIsLock(1));
 			Assert.False(AssetsManager.carIsLock(2));
 			AssetsManager.unlockCar(2);
+			Assert.True(AssetsManager.carIsLock(2));
 			AssetsManager.checkTop(900);
 			AssetsManager.isLoad = false;
 			AssetsManager.loadXML();
@@ -61,6 +62,10 @@ public class StoreTests : GameTest
 			AssetsManager.setXML(new TextAsset { text = File.ReadAllText(file).Replace("car6", "car7") });
 			Assert.Equal("car7", ((CarModel)AssetsManager.carData[6]).carName);
 			Assert.StartsWith("6,,,,", GameObject.Find("Debug").guiText.text);
+			Application.LoadLevel(0);
+			Do("wait 0.1");
+			AssetsManager.setXML(new TextAsset { text = File.ReadAllText(file).Replace("car7", "car8") });
+			Assert.Equal("car8", ((CarModel)AssetsManager.carData[6]).carName);
 		}
 		finally
 		{

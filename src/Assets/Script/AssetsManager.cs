@@ -33,7 +33,7 @@ public class AssetsManager : MonoBehaviour
 		xml.LoadXml(data.text.ToString().Trim());
 		XmlNodeList xmlNodeList = xml.GetElementsByTagName("Car");
 		int numList = xmlNodeList.Count;
-		GameObject.Find("Debug").guiText.text =((((object)numList + ",,,,")) + xml) ;
+		if(GameObject.Find("Debug"))GameObject.Find("Debug").guiText.text =((((object)numList + ",,,,")) + xml) ;
 		for (int i = 0; i < numList; i++)
 		{
 			XmlNode node = xmlNodeList[i];
@@ -112,6 +112,7 @@ public class AssetsManager : MonoBehaviour
 		XmlNode node = xmlNodeList[index - 1];
 		XmlElement element = (XmlElement)node;
 		element.SetAttribute("unLock", "1");
+		((CarModel)carData[index]).unLock = true;
 		Save();
 	}
 

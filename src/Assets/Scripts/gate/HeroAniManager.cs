@@ -82,6 +82,7 @@ public class HeroAniManager : MonoBehaviour
 						if (Mathf.Abs(a.transform.position.x - _player.transform.position.x) < 3)
 						{
 							StartCoroutine(onHit(a));
+							break;
 						}
 					}
 				}
