@@ -1,6 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
-using Boo.Lang;
 using UnityEngine;
 
 [Serializable]
@@ -49,7 +47,7 @@ public class PauseButton : MonoBehaviour
 		{
 			Debug.Log("MovieClipOverlayCameraBehaviour.instance == null");
 		}
-		Debug.Log(RuntimeServices.op_Addition("stage width :", Screen.width));
-		Debug.Log(RuntimeServices.op_Addition("stage height :", Screen.height));
+		Debug.Log("stage width :" + Screen.width);
+		Debug.Log("stage height :" + Screen.height);
 	}
 }

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
-using Boo.Lang;
-using CompilerGenerated;
+using System.Collections;
 using pumpkin.display;
 using pumpkin.events;
 using pumpkin.swf;
@@ -36,14 +34,14 @@ public class PauseUI : MonoBehaviour
 	{
 		MovieClipOverlayCameraBehaviour.overlayCameraName = "UICamera";
 		stage = MovieClipOverlayCameraBehaviour.instance.stage;
-		PauseClip = new MovieClip(RuntimeServices.op_Addition(RuntimeServices.op_Addition("ui/", Constant.CUR_LANGUAGE), "pause.swf:PauseUI"));
+		PauseClip = new MovieClip("ui/" + Constant.CUR_LANGUAGE + "pause.swf:PauseUI");
 		PauseClip.x = (float)(Screen.width / 2);
 		PauseClip.y = (float)(Screen.height / 2);
 		PauseClip.scaleX = PauseClip.scaleY = 2;
 		stage.addChild(PauseClip);
 		top = new Top();
-		top.init(this, stage, (ICallable)new HideTopCallback(this.hideTop));
-		Debug.LogWarning(RuntimeServices.op_Addition("top:", top));
+		top.init(this, stage, new HideTopCallback(hideTop));
+		Debug.LogWarning("top:" + top);
 	}
 
 	public virtual void Update()
@@ -81,14 +79,14 @@ public class PauseUI : MonoBehaviour
 			menuBtn.gotoAndStop(1);
 			shopBtn = PauseClip.getChildByName<MovieClip>("shopBtn");
 			shopBtn.gotoAndStop(1);
-			resumeBtn.addEventListener(MouseEvent.MOUSE_DOWN, MouseEventAdapter.Adapt(new MouseEventHandler(this.onButtonDown)));
-			menuBtn.addEventListener(MouseEvent.MOUSE_DOWN, MouseEventAdapter.Adapt(new MouseEventHandler(this.onButtonDown)));
-			shopBtn.addEventListener(MouseEvent.MOUSE_DOWN, MouseEventAdapter.Adapt(new MouseEventHandler(this.onButtonDown)));
-			scoresBtn.addEventListener(MouseEvent.MOUSE_DOWN, MouseEventAdapter.Adapt(new MouseEventHandler(this.onButtonDown)));
-			resumeBtn.addEventListener(MouseEvent.MOUSE_LEAVE, MouseEventAdapter.Adapt(new MouseEventHandler(this.onButtonLeave)));
-			menuBtn.addEventListener(MouseEvent.MOUSE_LEAVE, MouseEventAdapter.Adapt(new MouseEventHandler(this.onButtonLeave)));
-			shopBtn.addEventListener(MouseEvent.MOUSE_LEAVE, MouseEventAdapter.Adapt(new MouseEventHandler(this.onButtonLeave)));
-			scoresBtn.addEventListener(MouseEvent.MOUSE_LEAVE, MouseEventAdapter.Adapt(new MouseEventHandler(this.onButtonLeave)));
+			resumeBtn.addEventListener(MouseEvent.MOUSE_DOWN, e => onButtonDown((MouseEvent)e));
+			menuBtn.addEventListener(MouseEvent.MOUSE_DOWN, e => onButtonDown((MouseEvent)e));
+			shopBtn.addEventListener(MouseEvent.MOUSE_DOWN, e => onButtonDown((MouseEvent)e));
+			scoresBtn.addEventListener(MouseEvent.MOUSE_DOWN, e => onButtonDown((MouseEvent)e));
+			resumeBtn.addEventListener(MouseEvent.MOUSE_LEAVE, e => onButtonLeave((MouseEvent)e));
+			menuBtn.addEventListener(MouseEvent.MOUSE_LEAVE, e => onButtonLeave((MouseEvent)e));
+			shopBtn.addEventListener(MouseEvent.MOUSE_LEAVE, e => onButtonLeave((MouseEvent)e));
+			scoresBtn.addEventListener(MouseEvent.MOUSE_LEAVE, e => onButtonLeave((MouseEvent)e));
 			resumeBtn.addGameObjectEventListener(MouseEvent.CLICK, gameObject, "onPauseResume");
 			menuBtn.addGameObjectEventListener(MouseEvent.CLICK, gameObject, "onPauseMenuBtn");
 			shopBtn.addGameObjectEventListener(MouseEvent.CLICK, gameObject, "onPauseShopBtn");
@@ -98,22 +96,12 @@ public class PauseUI : MonoBehaviour
 
 	private void onButtonLeave(MouseEvent e)
 	{
-		object currentTarget = e.currentTarget;
-		if (!(currentTarget is MovieClip))
-		{
-			currentTarget = RuntimeServices.Coerce(currentTarget, typeof(MovieClip));
-		}
-		((MovieClip)currentTarget).gotoAndStop(1);
+		((MovieClip)e.currentTarget).gotoAndStop(1);
 	}
 
 	private void onButtonDown(MouseEvent e)
 	{
-		object currentTarget = e.currentTarget;
-		if (!(currentTarget is MovieClip))
-		{
-			currentTarget = RuntimeServices.Coerce(currentTarget, typeof(MovieClip));
-		}
-		((MovieClip)currentTarget).gotoAndStop(2);
+		((MovieClip)e.currentTarget).gotoAndStop(2);
 	}
 
 	public virtual void onPauseScoresBtn(MouseEvent e)
@@ -125,23 +113,15 @@ public class PauseUI : MonoBehaviour
 
 	public virtual void showTop()
 	{
-		MovieClip movieClip = PauseClip;
-		Hash hash = new Hash();
-		hash.Add("x", -Screen.width);
-		hash.Add("time", 0.3f);
-		Tweener.addTween(movieClip, hash);
-		Debug.Log(RuntimeServices.op_Addition("top:", top));
+		Tweener.addTween(PauseClip, new Hashtable { { "x", -Screen.width }, { "time", 0.3f } });
+		Debug.Log("top:" + top);
 		top.show();
 	}
 
 	public virtual void hideTop()
 	{
 		PauseClip.x = (float)(Screen.width + Screen.width / 2);
-		MovieClip movieClip = PauseClip;
-		Hash hash = new Hash();
-		hash.Add("x", Screen.width / 2);
-		hash.Add("time", 0.3f);
-		Tweener.addTween(movieClip, hash);
+		Tweener.addTween(PauseClip, new Hashtable { { "x", Screen.width / 2 }, { "time", 0.3f } });
 		top.hide();
 	}
 

@@ -1,5 +1,5 @@
 using System;
-using Boo.Lang;
+using System.Collections;
 using UnityEngine;
 
 using UnityScript.Lang;
@@ -147,8 +147,8 @@ public class Carshower : MonoBehaviour
 			Carshower.selecetIndex = childCount;
 		if(_selectObject != null)
 		{
-			iTween.scaleTo(_selectObject,new Hash{{"z",101},{"y",100},{"x",100},{"time",0.5f}});
-			iTween.rotateTo(_selectObject,new Hash{{"x",locRotVec.x},{"y",locRotVec.y},{"z",locRotVec.z}});
+			iTween.scaleTo(_selectObject,new Hashtable{{"z",101},{"y",100},{"x",100},{"time",0.5f}});
+			iTween.rotateTo(_selectObject,new Hashtable{{"x",locRotVec.x},{"y",locRotVec.y},{"z",locRotVec.z}});
 			_selectObject = null;
 		}
 		
@@ -165,22 +165,22 @@ public class Carshower : MonoBehaviour
 
 			if(i == Carshower.selecetIndex)
 			{
-				iTween.scaleTo(car,new Hash{{"z",251},{"y",250},{"x",250},{"time",0.5f}});
-				iTween.moveTo(car,new Hash{{"z",(posVec.z - 5)},{"y",(posVec.y - 0.5f)},{"x",1.8f},{"time",0.5f}});
-				iTween.rotateTo(car,new Hash{{"x",rotVec.x},{"y",rotVec.y},{"z",rotVec.z},{"time",0.5f}});
+				iTween.scaleTo(car,new Hashtable{{"z",251},{"y",250},{"x",250},{"time",0.5f}});
+				iTween.moveTo(car,new Hashtable{{"z",(posVec.z - 5)},{"y",(posVec.y - 0.5f)},{"x",1.8f},{"time",0.5f}});
+				iTween.rotateTo(car,new Hashtable{{"x",rotVec.x},{"y",rotVec.y},{"z",rotVec.z},{"time",0.5f}});
 			}else{
 				if(Carshower.selecetIndex > 1)
 				{
 					if(i < Carshower.selecetIndex)
 					{
-						iTween.moveTo(car,new Hash{{"z",posVec.z},{"y",posVec.y},{"x",-3 - (Carshower.selecetIndex - i) * 4},{"time",0.5f}});
+						iTween.moveTo(car,new Hashtable{{"z",posVec.z},{"y",posVec.y},{"x",-3 - (Carshower.selecetIndex - i) * 4},{"time",0.5f}});
 					}else if(i > Carshower.selecetIndex){
-						iTween.moveTo(car,new Hash{{"z",posVec.z},{"y",posVec.y},{"x",5 + 4 * (i - Carshower.selecetIndex)},{"time",0.5f}});
+						iTween.moveTo(car,new Hashtable{{"z",posVec.z},{"y",posVec.y},{"x",5 + 4 * (i - Carshower.selecetIndex)},{"time",0.5f}});
 					}
 				}else{
 					if(i != Carshower.selecetIndex)
 					{
-						iTween.moveTo(car,new Hash{{"z",posVec.z},{"y",posVec.y},{"x",1 + 4 * i},{"time",0.5f}});
+						iTween.moveTo(car,new Hashtable{{"z",posVec.z},{"y",posVec.y},{"x",1 + 4 * i},{"time",0.5f}});
 					}
 				}
 			}
