@@ -31,9 +31,8 @@ public class EnemyAI : MonoBehaviour {
         
 
         //向玩家汽车靠拢
-        double f= this.transform.position.x+(player.transform.position.x-_gameObject.transform.position.x)*0.015f*Player.getTimeDelea();
         Vector3 v=this.transform.position;
-        v.x=(float)f;
+        v.x=v.x+(player.transform.position.x-_gameObject.transform.position.x)*0.015f*Player.getTimeDelea();
         this.transform.position=v;
       }
       

@@ -56,8 +56,7 @@ public class GoldSprite : MonoBehaviour{
 		color.a+=0.03f*alphaNum; 
 		guiTexture.color=color;
 		
-		float num=Vector2.Distance(vA,vB);
-		if(num<5)Destroy(this.gameObject);
+		if(Vector2.Distance(vA,vB)<5)Destroy(this.gameObject);
 		
 	}
 }

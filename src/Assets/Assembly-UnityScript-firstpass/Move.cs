@@ -40,8 +40,7 @@ public class Move : MonoBehaviour
 		_player = GameObject.Find("Player");
 		if (isEnermy)
 		{
-			int num = UnityEngine.Random.Range(0, 100);
-			if (num < sleepRate)
+			if (UnityEngine.Random.Range(0, 100) < sleepRate)
 			{
 				isSleep = true;
 				sleepStartTime = Time.time;
@@ -70,7 +69,7 @@ public class Move : MonoBehaviour
 					{
 						EnemyManager.ResetEnemy(gameObject);
 					}
-					else if (_transform.tag == "Coin" && ((CoinTrigger)_transform.GetComponent(typeof(CoinTrigger))).id == 5)
+					else if (_transform.tag == "Coin" && _transform.GetComponent<CoinTrigger>().id == 5)
 					{
 						CoinInit.resetPosition();
 						return;
@@ -78,9 +77,8 @@ public class Move : MonoBehaviour
 				}
 				if (!isSleep && !(_transform.tag == "Coin"))
 				{
-					double num = (double)_transform.position.z + speed * 0.02f * ((Player.getRatio() < 0.5f) ? 0.5f : Player.getRatio());
 					Vector3 position = _transform.position;
-					position.z = (float)num;
+					position.z = (float)(position.z + speed * 0.02f * ((Player.getRatio() < 0.5f) ? 0.5f : Player.getRatio()));
 					_transform.position = position;
 				}
 			}

@@ -46,35 +46,30 @@ public class ObjectFllow : MonoBehaviour
 				}
 				if (_transform.position.z < _player.transform.position.z - 20f || !(_transform.position.z <= _player.transform.position.z + 20f))
 				{
-					float num = _player.transform.position.z - 12f;
 					Vector3 position = _transform.position;
-					position.z = num;
+					position.z = _player.transform.position.z - 12f;
 					_transform.position = position;
 				}
 				if (!(Player.getRatio() >= 0.8f))
 				{
-					double num3 = (double)_transform.position.z + Constant.PLAYR_SPEED * 0.015f * Player.getRatio() * Player.getTimeDelea();
 					Vector3 position2 = _transform.position;
-					position2.z = (float)num3;
+					position2.z = position2.z + Constant.PLAYR_SPEED * 0.015f * Player.getRatio() * Player.getTimeDelea();
 					_transform.position = position2;
 				}
 				else if (!(Player.getRatio() + 0.01f <= 1.1f))
 				{
-					double num5 = (double)_transform.position.z + Constant.PLAYR_SPEED * 0.015f * 1.1f * Player.getTimeDelea();
 					Vector3 position3 = _transform.position;
-					position3.z = (float)num5;
+					position3.z = position3.z + Constant.PLAYR_SPEED * 0.015f * 1.1f * Player.getTimeDelea();
 					_transform.position = position3;
 				}
 				else
 				{
-					double num7 = (double)_transform.position.z + Constant.PLAYR_SPEED * 0.015f * (Player.getRatio() + 0.03f) * Player.getTimeDelea();
 					Vector3 position4 = _transform.position;
-					position4.z = (float)num7;
+					position4.z = position4.z + Constant.PLAYR_SPEED * 0.015f * (Player.getRatio() + 0.03f) * Player.getTimeDelea();
 					_transform.position = position4;
 				}
-				float num9 = _transform.position.x + (_player.transform.position.x - _transform.position.x) * 0.1f;
 				Vector3 position5 = _transform.position;
-				position5.x = num9;
+				position5.x = position5.x + (_player.transform.position.x - position5.x) * 0.1f;
 				_transform.position = position5;
 				if (!(_player.transform.position.z - _transform.position.z >= 9f))
 				{
@@ -90,28 +85,24 @@ public class ObjectFllow : MonoBehaviour
 			}
 			else if (_transform.tag == "Sky")
 			{
-				float num11 = _player.transform.position.z + 130f;
 				Vector3 position6 = _transform.position;
-				position6.z = num11;
+				position6.z = _player.transform.position.z + 130f;
 				_transform.position = position6;
 			}
 			else
 			{
-				float num13 = _transform.position.x + (target.transform.position.x - _transform.position.x) * 0.3f;
 				Vector3 position7 = _transform.position;
-				position7.x = num13;
+				position7.x = position7.x + (target.transform.position.x - position7.x) * 0.3f;
 				_transform.position = position7;
-				float num15 = target.transform.position.z - 10.25443f;
 				Vector3 position8 = _transform.position;
-				position8.z = num15;
+				position8.z = target.transform.position.z - 10.25443f;
 				_transform.position = position8;
 			}
 		}
 		else
 		{
-			float num17 = target.transform.position.z;
 			Vector3 position9 = _transform.position;
-			position9.z = num17;
+			position9.z = target.transform.position.z;
 			_transform.position = position9;
 		}
 	}

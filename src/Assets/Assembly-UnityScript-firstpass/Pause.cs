@@ -38,7 +38,7 @@ public class Pause : MonoBehaviour
 		Player.powerup_invisible = false;
 		GameObject[] array = GameObject.FindGameObjectsWithTag("Coin");
 		foreach (GameObject obj in array)
-			((Move) obj.GetComponent(typeof(Move))).isSleep = true;
+			obj.GetComponent<Move>().isSleep = true;
 		Player.isSleep = true;
 	}
 
@@ -55,7 +55,7 @@ public class Pause : MonoBehaviour
 		GameObject.Find("Police").transform.position = position;
 		GameObject[] array = GameObject.FindGameObjectsWithTag("Coin");
 		foreach (GameObject obj in array)
-			((Move) obj.GetComponent(typeof(Move))).isSleep = false;
+			obj.GetComponent<Move>().isSleep = false;
 		if (Player.life <= 0)
 		{
 			Player.gameState = Constant.State_Gameover;
@@ -70,9 +70,8 @@ public class Pause : MonoBehaviour
 		Quaternion rotation2 = GameObject.FindGameObjectWithTag("Player").transform.rotation;
 		rotation2.y = 0f;
 		GameObject.FindGameObjectWithTag("Player").transform.rotation = rotation2;
-		float cameraZ = GameObject.FindGameObjectWithTag("Player").transform.position.z - 10.25443f;
 		Vector3 position4 = UnityEngine.Camera.mainCamera.transform.position;
-		position4.z = cameraZ;
+		position4.z = GameObject.FindGameObjectWithTag("Player").transform.position.z - 10.25443f;
 		UnityEngine.Camera.mainCamera.transform.position = position4;
 	}
 }

@@ -35,8 +35,8 @@ public class PauseUI : MonoBehaviour
 		MovieClipOverlayCameraBehaviour.overlayCameraName = "UICamera";
 		stage = MovieClipOverlayCameraBehaviour.instance.stage;
 		PauseClip = new MovieClip("ui/" + Constant.CUR_LANGUAGE + "pause.swf:PauseUI");
-		PauseClip.x = (float)(Screen.width / 2);
-		PauseClip.y = (float)(Screen.height / 2);
+		PauseClip.x = Screen.width / 2;
+		PauseClip.y = Screen.height / 2;
 		PauseClip.scaleX = PauseClip.scaleY = 2;
 		stage.addChild(PauseClip);
 		top = new Top();
@@ -120,7 +120,7 @@ public class PauseUI : MonoBehaviour
 
 	public virtual void hideTop()
 	{
-		PauseClip.x = (float)(Screen.width + Screen.width / 2);
+		PauseClip.x = Screen.width + Screen.width / 2;
 		Tweener.addTween(PauseClip, new Hashtable { { "x", Screen.width / 2 }, { "time", 0.3f } });
 		top.hide();
 	}

@@ -30,22 +30,22 @@ public class AssetsManager : MonoBehaviour
 		isLoad = true;
 		xml = new XmlDocument();
 		xml.XmlResolver = null;
-		xml.LoadXml(data.text.ToString().Trim());
+		xml.LoadXml(data.text.Trim());
 		XmlNodeList xmlNodeList = xml.GetElementsByTagName("Car");
 		int numList = xmlNodeList.Count;
-		if(GameObject.Find("Debug"))GameObject.Find("Debug").guiText.text =((((object)numList + ",,,,")) + xml) ;
+		if(GameObject.Find("Debug"))GameObject.Find("Debug").guiText.text = numList + ",,,," + xml;
 		for (int i = 0; i < numList; i++)
 		{
 			XmlNode node = xmlNodeList[i];
 			CarModel carModel = new CarModel();
-			carModel.carName =(String) node.Attributes["carName"].Value;
-			carModel.life =(String) node.Attributes["life"].Value;
-			carModel.aSpeed =(String) node.Attributes["aSpeed"].Value;
-			carModel.maxSpeed =(String) node.Attributes["maxSpeed"].Value;
-			carModel.control =(String) node.Attributes["control"].Value;
-			carModel.price =(String) node.Attributes["price"].Value;
-			carModel.unLock =(node.Attributes["unLock"].Value == "1");
-			carData[i+1] =(CarModel)carModel;
+			carModel.carName = node.Attributes["carName"].Value;
+			carModel.life = node.Attributes["life"].Value;
+			carModel.aSpeed = node.Attributes["aSpeed"].Value;
+			carModel.maxSpeed = node.Attributes["maxSpeed"].Value;
+			carModel.control = node.Attributes["control"].Value;
+			carModel.price = node.Attributes["price"].Value;
+			carModel.unLock = node.Attributes["unLock"].Value == "1";
+			carData[i+1] = carModel;
 		}
 		
 		Save();
@@ -58,11 +58,9 @@ public class AssetsManager : MonoBehaviour
 		xml = new XmlDocument();
 		xml.XmlResolver = null;
 		if(Application.platform == RuntimePlatform.Android)
-			xml.Load(((Application.persistentDataPath + "/")
-				 + xmlName));
+			xml.Load(Application.persistentDataPath + "/" + xmlName);
 		else
-			xml.Load(((Application.dataPath + xmlPath)
-				 + xmlName));
+			xml.Load(Application.dataPath + xmlPath + xmlName);
 		isLoad = true;
 		
 		XmlNodeList xmlNodeList = xml.GetElementsByTagName("Car");
@@ -74,15 +72,15 @@ public class AssetsManager : MonoBehaviour
 		{
 			XmlNode node = xmlNodeList[i];
 			CarModel carModel = new CarModel();
-			carModel.carName =(String) node.Attributes["carName"].Value;
-			carModel.life =(String) node.Attributes["life"].Value;
-			carModel.aSpeed =(String) node.Attributes["aSpeed"].Value;
-			carModel.maxSpeed =(String) node.Attributes["maxSpeed"].Value;
-			carModel.control =(String) node.Attributes["control"].Value;
-			carModel.price =(String) node.Attributes["price"].Value;
-			carModel.unLock =(node.Attributes["unLock"].Value == "1");
+			carModel.carName = node.Attributes["carName"].Value;
+			carModel.life = node.Attributes["life"].Value;
+			carModel.aSpeed = node.Attributes["aSpeed"].Value;
+			carModel.maxSpeed = node.Attributes["maxSpeed"].Value;
+			carModel.control = node.Attributes["control"].Value;
+			carModel.price = node.Attributes["price"].Value;
+			carModel.unLock = node.Attributes["unLock"].Value == "1";
 			
-			carData[i+1] =(CarModel)carModel;
+			carData[i+1] = carModel;
 		}
 
 		return true;
@@ -120,11 +118,9 @@ public class AssetsManager : MonoBehaviour
 	private static void Save()
 	{
 		if(Application.platform == RuntimePlatform.Android)
-			xml.Save(((Application.persistentDataPath + "/")
-				 + xmlName));
+			xml.Save(Application.persistentDataPath + "/" + xmlName);
 		else
-			xml.Save(((Application.dataPath + xmlPath)
-				 + xmlName));
+			xml.Save(Application.dataPath + xmlPath + xmlName);
 	}
 
 	public static void checkTop(int score)
@@ -132,7 +128,7 @@ public class AssetsManager : MonoBehaviour
 		XmlNodeList xmlNodeList = xml.GetElementsByTagName("Tops");
 		XmlNode tops = xmlNodeList[0];
 		XmlElement newTop = xml.CreateElement("Top");
-		newTop.SetAttribute("score", (score) + string.Empty);
+		newTop.SetAttribute("score", score.ToString());
 		tops.AppendChild(newTop);
 		Save();
 	}

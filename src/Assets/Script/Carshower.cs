@@ -28,8 +28,7 @@ public class Carshower : MonoBehaviour
 	
 	public Carshower()
 	{
-		float str = 1.5f;
-		this.ROTATION_SPEED = (int) str;
+		this.ROTATION_SPEED = 1;
 		this.carList = new UnityScript.Lang.Array();
 	}
 
@@ -56,20 +55,18 @@ public class Carshower : MonoBehaviour
 		for(int i = 1; i < childCount + 1; i++)
 		{
 			int car_dis = 14 + i * 4;
-			Vector3 currentPos = GameObject.Find(("che" + i)).transform.position;
+			Vector3 currentPos = GameObject.Find("che" + i).transform.position;
 			currentPos.x = car_dis;
-			GameObject.Find(("che" + i)).transform.position = currentPos;
+			GameObject.Find("che" + i).transform.position = currentPos;
 			
-			float tempY = this.posVec.y;
 			Vector3 posY =
-				GameObject.Find(("che" + i)).transform.position;
-			posY.y = tempY;
-			GameObject.Find(("che" + i)).transform.position = posY;
+				GameObject.Find("che" + i).transform.position;
+			posY.y = this.posVec.y;
+			GameObject.Find("che" + i).transform.position = posY;
 			
-			float tempZ = this.posVec.z;
-			Vector3 vector = GameObject.Find(("che" + i)).transform.position;
-			vector.z = tempZ;
-			GameObject.Find(("che" + i)).transform.position = vector;
+			Vector3 vector = GameObject.Find("che" + i).transform.position;
+			vector.z = this.posVec.z;
+			GameObject.Find("che" + i).transform.position = vector;
 		}
 	}
 	

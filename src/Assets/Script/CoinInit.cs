@@ -22,13 +22,11 @@ public class CoinInit : MonoBehaviour
 	{
 		_player = GameObject.Find("Player");
 		
-		int i = 0;
-		
 		GameObject[] coinTags = GameObject.FindGameObjectsWithTag("Coin");
 
-		for(int j = coinTags.Length; i < j; i++)
+		for(int i = 0; i < coinTags.Length; i++)
 		{
-			_coinList[((CoinTrigger) coinTags[i].GetComponent(typeof(CoinTrigger))).id] = coinTags[i];
+			_coinList[coinTags[i].GetComponent<CoinTrigger>().id] = coinTags[i];
 		}
 		
 	}
@@ -54,11 +52,9 @@ public class CoinInit : MonoBehaviour
 	
 	public static void resetPosition()
 	{
-		GameObject coin = null;
-
 		for(int i = 0; i < _coinList.length; i++)
 		{
-			coin =(GameObject) _coinList[i];
+			GameObject coin =(GameObject) _coinList[i];
 			
 			coin.transform.position = getCoinPosition(i);
 		}

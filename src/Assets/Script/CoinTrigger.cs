@@ -20,13 +20,9 @@ public class CoinTrigger : MonoBehaviour
 		
 			GUITexture coin =(GUITexture) Instantiate(this.coinSprite);
 
-			int val;
-			val = 0;
+			Rect pixelInset = coin.pixelInset;
 			
-			Rect pixelInset;
-			pixelInset = coin.pixelInset;
-			
-			pixelInset.x = val;
+			pixelInset.x = 0;
 			coin.pixelInset = pixelInset;
 			
 			this.initPosition();

@@ -23,7 +23,7 @@ public class Controller : MonoBehaviour
 	{
 		if(Controller.isControlAble && Player.gameState == Constant.State_Normal)
 		{
-			float acceleration =(float) (-(Input.acceleration.x));
+			float acceleration = -Input.acceleration.x;
 			
 			if(Player.isSleep)
 				return;
@@ -38,7 +38,7 @@ public class Controller : MonoBehaviour
 				acceleration = -0.3f;
 			}
 			
-			double dis =(double) ((acceleration - _transform.rotation.z) * 0.15f);
+			double dis = (acceleration - _transform.rotation.z) * 0.15f;
 
 			double rotOffset = _transform.rotation.z + dis * 0.5f;
 			
@@ -52,7 +52,7 @@ public class Controller : MonoBehaviour
 			
 			Vector3 posVec = _transform.position;
 			
-			posVec.x =(float) posCityX;
+			posVec.x = posCityX;
 			
 			_transform.position = posVec;
 
@@ -105,18 +105,16 @@ public class Controller : MonoBehaviour
 				}else if(Input.GetKey(KeyCode.RightArrow)){
 					turnRight(0.4f);
 				}else{
-					int rotY = 0;
-					
 					Quaternion rotOffsetY = _transform.rotation;
 					
-					rotOffsetY.y = (float) rotY;
+					rotOffsetY.y = 0f;
 
 					_transform.rotation = rotOffsetY;
 										
 					float rotOffZ = _transform.rotation.z + (0 - _transform.rotation.z) * 0.15f;
 					
 					Quaternion rotCityY = _transform.rotation;
-					rotCityY.z =(float) rotOffZ;
+					rotCityY.z = rotOffZ;
 					
 					_transform.rotation = rotCityY;				
 				}
@@ -133,26 +131,20 @@ public class Controller : MonoBehaviour
 				kick.SendMessage("Kick");	
 			}
 		}else if(Time.time > Player.colliderTime + 2 && Player.gameState == Constant.State_Normal){
-			int posX = 0;
-			
 			Vector3 posVecX = _transform.position;
 			
-			posVecX.x =(float) posX;
+			posVecX.x = 0f;
 			_transform.position = posVecX;
-			
-			int posY = 0;
 			
 			Vector3 posVecY = _transform.position;
 			
-			posVecY.y =(float) posY;
+			posVecY.y = 0f;
 			
 			_transform.position = posVecY;
 			
-			int rotY = 0;
-			
 			Quaternion rotVecY = _transform.rotation;
 			
-			rotVecY.y =(float) rotY;
+			rotVecY.y = 0f;
 			_transform.rotation = rotVecY;
 			
 			float cameraZ = _transform.position.z - 10.25443f;
@@ -160,15 +152,13 @@ public class Controller : MonoBehaviour
 			Vector3 cameraPos =
 				Camera.mainCamera.transform.position;
 			
-			cameraPos.z =(float) cameraZ;
+			cameraPos.z = cameraZ;
 			Camera.mainCamera.transform.position = cameraPos;
-			
-			int cameraX = 0;
 			
 			Vector3 posCameX = 
 				Camera.mainCamera.transform.position;
 			
-			posCameX.x =(float) cameraX;
+			posCameX.x = 0f;
 			Camera.mainCamera.transform.position = posCameX;
 			
 			Player.activePlayer(true);
@@ -191,9 +181,7 @@ public class Controller : MonoBehaviour
 
 	public double getRatio()
 	{
-		float num = 1f;
-		
-		return num;
+		return 1f;
 	}
 
 	public void turnRight(double dis)
@@ -218,7 +206,7 @@ public class Controller : MonoBehaviour
 
 		Vector3 posVec = _transform.position;
 		
-		posVec.x =(float) posCityX;
+		posVec.x = posCityX;
 		
 		_transform.position = posVec;
 	}
@@ -241,10 +229,10 @@ public class Controller : MonoBehaviour
 
 		_transform.rotation = rotCity;
 			
-		float posCityX =(float) (_transform.position.x - _transform.rotation.z * 2);
+		float posCityX = _transform.position.x - _transform.rotation.z * 2;
 		
 		Vector3 posVec = _transform.position;
-		posVec.x =(float) posCityX;
+		posVec.x = posCityX;
 		
 		_transform.position = posVec;
 	}

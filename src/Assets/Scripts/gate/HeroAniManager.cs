@@ -67,11 +67,9 @@ public class HeroAniManager : MonoBehaviour
 	{
 		if (_isGetWeapen)
 		{
-			GameObject a = null;
-			foreach (GameObject o in enemyArr)
+			foreach (GameObject a in enemyArr)
 			{
-				a = o;
-				if (((Move)a.GetComponent(typeof(Move))).isSleep)
+				if (a.GetComponent<Move>().isSleep)
 				{
 					continue;
 				}
@@ -87,7 +85,6 @@ public class HeroAniManager : MonoBehaviour
 					}
 				}
 			}
-			a = null;
 		}
 	}
 
@@ -99,8 +96,8 @@ public class HeroAniManager : MonoBehaviour
 		_curAni.animation.Play("hit");
 		_isGetWeapen = false;
 		yield return new WaitForSeconds(0.3f);
-		((KickObject)GameObject.Find("Weapon").GetComponent(typeof(KickObject))).targetObject = cur;
-		((KickObject)GameObject.Find("Weapon").GetComponent(typeof(KickObject))).SendMessage("startHit");
+		GameObject.Find("Weapon").GetComponent<KickObject>().targetObject = cur;
+		GameObject.Find("Weapon").GetComponent<KickObject>().SendMessage("startHit");
 	}
 
 	public System.Collections.IEnumerator Trigger()

@@ -39,13 +39,13 @@ public class MainUI : MonoBehaviour
 		MovieClipOverlayCameraBehaviour.overlayCameraName = "UICamera";
 		stage = MovieClipOverlayCameraBehaviour.instance.stage;
 		MainMovie = new MovieClip("ui/" + Constant.CUR_LANGUAGE + "mainUI.swf:MainUI");
-		MainMovie.x = (float)(Screen.width / 2);
-		MainMovie.y = (float)(Screen.height / 2);
+		MainMovie.x = Screen.width / 2;
+		MainMovie.y = Screen.height / 2;
 		dashboard = new MovieClip("ui/" + Constant.CUR_LANGUAGE + "mainUI.swf:DashBoard");
-		dashboard.scaleX = (MainMovie.scaleX = (float)Screen.width / 480f);
-		dashboard.scaleY = (MainMovie.scaleY = (float)Screen.height / 800f);
-		dashboard.x = (float)(Screen.width / 2);
-		dashboard.y = (float)(Screen.height / 2 - dashboard.height * 0.1f);
+		dashboard.scaleX = MainMovie.scaleX = Screen.width / 480f;
+		dashboard.scaleY = MainMovie.scaleY = Screen.height / 800f;
+		dashboard.x = Screen.width / 2;
+		dashboard.y = Screen.height / 2 - dashboard.height * 0.1f;
 		Debug.Log("Screen:" + Screen.width + "," + Screen.height);
 		stage.addChild(dashboard);
 		stage.addChild(MainMovie);
@@ -108,7 +108,7 @@ public class MainUI : MonoBehaviour
 				if (Player.powerupTime > 0 && Time.time - Player.powerupTime > 12 && Time.time - Player.powerupTime < 15)
 				{
 					frame += 1;
-					itemIcons.alpha = (float)(Math.Round((double)frame) % 2 * 1);
+					itemIcons.alpha = (float)(Math.Round(frame) % 2);
 					SoundManager.playSound(SoundManager.DIDI);
 				}
 				else

@@ -107,7 +107,7 @@ public class MainMenu : MonoBehaviour
 		
 		stage.addChild(clip);
 		top = new Top();
-		top.init((object)this,stage,new HideTopCallback(hideTop));
+		top.init(this,stage,new HideTopCallback(hideTop));
 		
 		clip.gotoAndPlay(1);
 		childStatu = 0;
@@ -197,8 +197,7 @@ public class MainMenu : MonoBehaviour
 	
 	private void stopChildButton(MovieClip movie)
 	{
-		MovieClip btn; 
-		btn = movie.getChildByName<MovieClip>("btn");
+		MovieClip btn = movie.getChildByName<MovieClip>("btn");
 		if(null != btn)
 		btn.gotoAndStop(1);
 	}
