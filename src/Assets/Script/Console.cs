@@ -18,19 +18,19 @@ public class Console : MonoBehaviour
 	
 	public static double printFrame()
 	{
-		double callback = 0;
+		double fps = 0;
 		timeleft -= Time.deltaTime;
 		accum += Time.timeScale / Time.deltaTime;
 		frames += 1;
 		if(timeleft <= 0f)
 		{
-			callback = accum / frames;
-			if(GameObject.Find("Debug"))GameObject.Find("Debug").guiText.text = (string.Empty + callback.ToString("f2"));
+			fps = accum / frames;
+			if(GameObject.Find("Debug"))GameObject.Find("Debug").guiText.text = fps.ToString("f2");
 			timeleft = 0.5f;
 			accum = 0;
 			frames = 0;
 		}
 		
-		return callback;
+		return fps;
 	}
 }

@@ -7,7 +7,7 @@ public class Controller : MonoBehaviour
 	[NonSerialized]
 	public static bool isControlAble = true;
 	public bool isAcceleration;
-	private float speed = 110;
+	private float speed = Constant.PLAYR_SPEED;
 	public bool isPc;
 	public float disOffset = 0.05f;
 	private Transform _transform;

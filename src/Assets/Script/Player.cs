@@ -45,7 +45,7 @@ public class Player : MonoBehaviour
 	private static bool isCoinSaved;
 	
 	[NonSerialized]
-	private static float POWERUP_TIME = 15;
+	public static float POWERUP_TIME = 15;
 	[NonSerialized]
 	private static float MEGNET_RANGE = 40;
 

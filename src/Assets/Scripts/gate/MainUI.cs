@@ -79,16 +79,16 @@ public class MainUI : MonoBehaviour
 			frameTime += Time.deltaTime;
 			if (frameTime >= 1f / fps)
 			{
-				double a = Player.getRatio() * 100f + (!Player.invincible ? UnityEngine.Random.Range(-1, 1) : 0);
-				int b = (int)Math.Round((a / 320f * totalFrames));
-				dashboard.gotoAndStop(b);
+				double curSpeed = Player.getRatio() * 100f + (!Player.invincible ? UnityEngine.Random.Range(-1, 1) : 0);
+				int dashFrame = (int)Math.Round(curSpeed / Constant.MaxSpeed * totalFrames);
+				dashboard.gotoAndStop(dashFrame);
 				life.gotoAndStop((4 - Player.life));
 				time.text = Math.Round(Player.time).ToString();
 				distance.text = Player.distance.ToString();
 				coins.text = "x" + Player.coins;
 				score.text = Player.getCurScore().ToString();
 				frameTime = 0f;
-				speed.text = Math.Round(a).ToString();
+				speed.text = Math.Round(curSpeed).ToString();
 				if (Player.powerup_invisible)
 				{
 					itemIcons.gotoAndStop(1);
@@ -105,7 +105,7 @@ public class MainUI : MonoBehaviour
 				{
 					itemIcons.gotoAndStop(4);
 				}
-				if (Player.powerupTime > 0 && Time.time - Player.powerupTime > 12 && Time.time - Player.powerupTime < 15)
+				if (Player.powerupTime > 0 && Time.time - Player.powerupTime > 12 && Time.time - Player.powerupTime < Player.POWERUP_TIME)
 				{
 					frame += 1;
 					itemIcons.alpha = (float)(Math.Round(frame) % 2);
