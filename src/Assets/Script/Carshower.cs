@@ -21,7 +21,7 @@ public class Carshower : MonoBehaviour
 	private int ROTATION_SPEED;
 	private UnityScript.Lang.Array carList;
 	private Vector2 oldLocal;
-	private bool teached;
+	private bool touched;
 	public GameObject particle;
 	[NonSerialized]
 	private static Carshower _instance;
@@ -83,22 +83,22 @@ public class Carshower : MonoBehaviour
 			{
 				oldLocal.x = Input.GetTouch(0).position.x;
 				oldLocal.y = Input.GetTouch(0).position.y;
-				teached = true;
+				touched = true;
 			}else if(Input.GetTouch(0).phase == TouchPhase.Ended){
-				teached = false;
+				touched = false;
 			}
 		}
 		
-		if(teached)
+		if(touched)
 		{
 			if(Input.GetTouch(0).position.x - oldLocal.x > 100)
 			{
 				oldLocal.x = Input.GetTouch(0).position.x;
-				teached = false;
+				touched = false;
 				this.prevCar();
 			}else if(oldLocal.x - Input.GetTouch(0).position.x > 100){
 				oldLocal.x = Input.GetTouch(0).position.x;
-				teached = false;
+				touched = false;
 				this.nextCar();
 			}
 		}

@@ -108,14 +108,14 @@ public class HeroAniManager : MonoBehaviour
 		{
 			v = 1.5f;
 		}
-		int flag = 1;
+		int direction = 1;
 		if (_player.transform.position.x < 0.5f)
 		{
-			flag = 1;
+			direction = 1;
 		}
 		else
 		{
-			flag = -1;
+			direction = -1;
 		}
 		if (_curAni)
 		{
@@ -167,7 +167,7 @@ public class HeroAniManager : MonoBehaviour
 				heroPos.z = (float)(heroPos.z + v * 0.5f);
 				_curAni.transform.FindChild("hero_trigger_" + index).position = heroPos;
 				Vector3 motoPos = _curAni.transform.FindChild("moto_trigger_" + index).position;
-				motoPos.x = motoPos.x + 0.25f * flag;
+				motoPos.x = motoPos.x + 0.25f * direction;
 				_curAni.transform.FindChild("moto_trigger_" + index).position = motoPos;
 			}
 			else
